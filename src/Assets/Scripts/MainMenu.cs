@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class MainMenu : MonoBehaviour
+{
+    public void Quit() {
+        Application.Quit();
+    }
+}
