@@ -4,7 +4,10 @@ using UnityEngine.UI;
 
 public partial class PlayerConnection : NetworkBehaviour
 {
+    public GameObject PlayerGameObject;
     public float RespawnInterval = 2f;
+
+    private GameObject SpawnedPlayer;
 
     private float RespawnTime;
 
@@ -57,7 +60,7 @@ public partial class PlayerConnection : NetworkBehaviour
     void CmdSpawnPlayer()
     {
         SpawnedPlayer = Instantiate(PlayerGameObject, new Vector3(
-            Random.Range(-Width, Width + 1), Random.Range(-Height, Height), 0), Quaternion.identity);
+            Random.Range(-Width, Width), Random.Range(-Height, Height), 0), Quaternion.identity);
         NetworkServer.SpawnWithClientAuthority(SpawnedPlayer, connectionToClient);
         RpcSpawnPlayer(SpawnedPlayer);
     }
