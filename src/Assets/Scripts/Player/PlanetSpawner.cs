@@ -27,6 +27,6 @@ public class PlanetSpawner : NetworkBehaviour
     [Command]
     void CmdSpawnObject() {
         NetworkServer.Spawn(Instantiate(Devourables[Random.Range(0, Devourables.Length)].gameObject, new Vector3(
-            Random.Range(-Width, Width + 1), Random.Range(-Height, Height), 1), Quaternion.identity));
+            Random.Range(-Width, Width), Random.Range(-Height, Height), 1), Quaternion.identity));
     }
 }
