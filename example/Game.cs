@@ -72,7 +72,7 @@ public static class Game
                 + $" camera z {Camera.main.transform.position.z:F2} devourables {FindObjectsOfType<Devourable>().Length}");
         }
         Click("CancelButton");
-        Console.WriteLine($"Left: {FindObjectsOfType<PlayerConnection>().Length} connections, {FindObjectsOfType<Devour>().Length} bodies");
+        Console.WriteLine($"Left: {FindObjectsOfType<Devour>().Length} bodies");
         Click("QuitButton");
     }
 }

@@ -36,6 +36,8 @@ public static class NetworkServer
     {
     }
 
+    public static void Destroy(GameObject gameObject) => Object.Destroy(gameObject);
+
     public static void SpawnWithClientAuthority(GameObject gameObject, NetworkConnection connection)
     {
         foreach (NetworkBehaviour behaviour in gameObject.Components.OfType<NetworkBehaviour>())

@@ -15,7 +15,6 @@ public static class Scene
     public static void Reset()
     {
         Objects.Clear();
-        Input.mousePosition = new Vector3();
         NetworkServer.active = false;
     }
 

@@ -1,5 +1,6 @@
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Networking;
 using UnityEngine.UI;
 using Xunit;
 using static Game;
@@ -87,13 +88,16 @@ public class GameTests
         Assert.Equal(24, player.Mass);
         Assert.Equal(Mathf.Sqrt(24 / 17f), player.transform.localScale.x, 5);
         Spawn(100, player);
+        Frames(1);
+        Assert.True(player);
+        NetworkServer.SpawnWithClientAuthority(Spawn(100, player), null);
         Button respawn = Find<Button>("RespawnButton");
-        Frames(14);
+        Frames(13);
         Assert.False(respawn.enabled);
         Frames(4);
         Assert.True(respawn.enabled && Find<Image>("RespawnButton").enabled && Find<Text>("RespawnText").enabled);
         Click("RespawnButton");
         Assert.False(respawn.enabled);
-        Assert.Single(FindObjectsOfType<Devour>(), d => d.hasAuthority);
+        Assert.Equal(2, FindObjectsOfType<Devour>().Count(d => d.hasAuthority));
     }
 }

@@ -37,14 +37,20 @@ public class Devour : Devourable
     void OnTriggerEnter2D(Collider2D collision) 
     {
 		Devourable objectMass = collision.gameObject.GetComponent<Devourable>();
-        if (objectMass && (objectMass.Mass * 1.25 < this.Mass))
+        if (hasAuthority && objectMass && (objectMass.Mass * 1.25 < this.Mass))
         {
             this.Mass += objectMass.Mass;
             CmdUpdateMass(this.Mass);
             float scaler = Mathf.Sqrt(Mass / (DefaultDensity * Mathf.PI));
             this.transform.localScale = new Vector3(scaler, scaler, scaler);
-            Destroy(collision.gameObject);
+            CmdDevour(collision.gameObject);
         }  
+	}
+
+    [Command]
+	void CmdDevour(GameObject devoured)
+    {
+		NetworkServer.Destroy(devoured);
 	}
 
     [Command]
