@@ -37,7 +37,7 @@ public class Devour : Devourable
     void OnTriggerEnter2D(Collider2D collision) 
     {
 		Devourable objectMass = collision.gameObject.GetComponent<Devourable>();
-        if (hasAuthority && objectMass && (objectMass.Mass * 1.25 < this.Mass))
+        if (hasAuthority && objectMass && (objectMass.Mass * MassDifference < this.Mass))
         {
             this.Mass += objectMass.Mass;
             CmdUpdateMass(this.Mass);
