@@ -37,9 +37,9 @@ public class PlayerMovement : NetworkBehaviour
             ray = PreviousRay;
         }
 
-        if ((Vector2.Distance((Vector2) this.transform.position, ray) > MoveRadius) && MouseInScreen()){
+        if ((Vector2.Distance(this.transform.position, ray) > MoveRadius) && MouseInScreen()){
             Speed = DefaultSpeed - this.transform.localScale.x;
-            this.transform.position = (Vector2) Vector2.MoveTowards((Vector2) this.transform.position, ray, Speed * Time.deltaTime);
+            this.transform.position = Vector2.MoveTowards(this.transform.position, ray, Speed * Time.deltaTime);
         }
     }
 
