@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.Networking;
 using UnityEngine.UI;
 
-public partial class PlayerConnection : NetworkBehaviour
+public class PlayerConnection : NetworkBehaviour
 {
     public GameObject PlayerGameObject;
     public float RespawnInterval = 2f;
